@@ -50,9 +50,7 @@ public class SteerDirCtrl : DragCtrl
     void CheckSteerPos(Touch touch)
     {
         Vector2 offset = touch.position - _StartPos;
-        // This is the plain length, yet it is compared with the squared radii; with 5 and 20 the
-        // thresholds are 25 and 400 pixels.
-        float sqre = offset.magnitude;
+        float sqre = offset.sqrMagnitude;
 
         if (sqre > _fSqrMaxSteerRadios)
         {

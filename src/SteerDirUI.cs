@@ -20,6 +20,7 @@ public class SteerDirUI : MonoBehaviour
         ctrl.Init(gameObject);
 
         Camera.main.GetComponent<TouchInputMgr>().RegisterDrag(ctrl);
+        Camera.main.GetComponent<TouchInputMgr>().RegisterTap(_FireCtrl);
 
         // Reset here from screen height; the knob is at most this far from the ring centre.
         UISIZE = Screen.height / 8;
