@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Component { return new List<T>(Scene.Live<T>()).ToArray(); }
 		// Takes effect at the end of the frame, or at the end of the frame t seconds of game time later.
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { Scene.Destroy(obj, Time.time + t); }
+		public static void Destroy(Object obj, float t) { Scene.Destroy(obj, Time._Time + t); }
 	}
 
 	public sealed class GameObject : Object
