@@ -174,7 +174,7 @@ public static class Levels
 
 		GameObject girl = Make("gril", null, -6, 1, 2);
 		gril g = girl.AddComponent<gril>();
-		g._Stop = -2;
+		g._Stop = -1;
 		g._Messages = new Texture[] { Tex("message-1"), Tex("message-2") };
 		Make("Animator", girl, 0, 0, 0).AddComponent<Animator>();
 		GameObject ball = Make("CurBall", girl, 0.5f, 1.5f, 0);
@@ -188,8 +188,11 @@ public static class Levels
 		GameObject first = Road("Segment0", roads, 0);
 		Pickup("glodcoin", first, 2, 3.5f);
 		Pickup("GoldIngot", first, 4, 3.5f);
-		Pickup("SpeedCoin", Road("Segment1", roads, 100), 0, 3.5f).GetComponent<Diamond>()._ValidTime = 8;
-		Pickup("Hat", Road("Segment2", roads, 200), 0, 3.5f);
+		Pickup("SpeedCoin", first, 8, 3.5f).GetComponent<Diamond>()._ValidTime = 8;
+		Pickup("Hat", first, 12, 3.5f);
+		Pickup("BigBall", first, 16, 3.5f);
+		Pickup("glodcoin", Road("Segment1", roads, 100), 0, 3.5f);
+		Pickup("GoldIngot", Road("Segment2", roads, 200), 0, 3.5f);
 		Pickup("BigBall", Road("Segment3", roads, 300), 0, 3.5f);
 		GameObject spot = Make("RandomFood", Road("Segment4", roads, 400), 0, 3.5f, 0);
 		spot.AddComponent<RandomFood>()._RandomObjList = foods;
