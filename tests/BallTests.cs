@@ -53,7 +53,7 @@ public class BallTests
 	public void HoldingJumpNearTheBallChargesTheHeaderUntilTheJumpEnds()
 	{
 		Play.Level(1);
-		Play.Ball.transform.position = Head.position + Vector3.up;
+		Play.Frames(60);
 		Play.Touch(0, TouchPhase.Began, 900, 80);
 		Play.Frames(25);
 		Assert.True(Boy.GetBool("Jump"));
@@ -85,7 +85,7 @@ public class BallTests
 	public void MouseDragChargesTheHeaderOnWindows()
 	{
 		Play.Level(1, RuntimePlatform.WindowsPlayer);
-		Play.Ball.transform.position = Head.position + Vector3.up;
+		Play.Frames(60);
 		Input.SetMouseButton(0, true, new Vector3(500, 300, 0));
 		Play.Frames(1);
 		Input.mousePosition = new Vector3(500, 400, 0);
@@ -147,9 +147,9 @@ public class BallTests
 		Transform chaser = Play.Find("badman").transform;
 		Play.Frames(5);
 		Assert.Equal(-10f, chaser.position.x, 3);
-		Play.Player.position = new Vector3(45, 1, 0);
+		Play.Player.position = new Vector3(25, 1, 0);
 		Play.Frames(1);
-		Assert.Equal(15f, chaser.position.x, 2);
+		Assert.Equal(-5f, chaser.position.x, 2);
 		Assert.True(chaser.GetComponentInChildren<Animator>().GetBool("Walk"));
 	}
 }

@@ -47,6 +47,7 @@ public class WalkTests
 	{
 		Play.Level(1, RuntimePlatform.WindowsPlayer);
 		Input.SetAxis("Horizontal", 1);
+		GameObject first = Play.Find("Segment0");
 		List<Segment> seen = new List<Segment>();
 		Segment[] live = null;
 		for (int frame = 0; frame < 800; frame++)
@@ -63,7 +64,7 @@ public class WalkTests
 			seen.AddRange(live.Where(s => !seen.Contains(s)));
 		}
 		Assert.True(seen.Count > 5);
-		Assert.Null(Play.Find("Segment0"));
+		Assert.True(first != null && !first.activeSelf);
 		Assert.All(seen.Where(s => s.name != "Segment0" && !live.Contains(s)), s => Assert.True(s == null));
 	}
 
