@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && _destroyed); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -55,7 +54,6 @@ namespace UnityEngine
 			_components.Add(t);
 			Scene.Objects.Add(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		public Transform transform { get { return (Transform)_components[0]; } }
 		public GameObject gameObject { get { return this; } }
@@ -143,8 +141,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return _go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return _go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return _go.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { _go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _go.SendMessage(methodName, value, options); }
 
 		public Rigidbody rigidbody { get { return _go.rigidbody; } }
 		public Renderer renderer { get { return _go.renderer; } }

@@ -89,7 +89,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public float distance;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -117,7 +116,7 @@ namespace UnityEngine
 				}
 				if (near > far || (hit && near >= hitInfo.distance)) continue;
 				hit = true;
-				hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, distance = near, collider = c };
+				hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, distance = near };
 			}
 			return hit;
 		}

@@ -52,7 +52,7 @@ namespace UnityEngine
 
 	public sealed class Camera : Component
 	{
-		public float fieldOfView = 60f;
+		const float FieldOfView = 60f;
 		// The active camera tagged MainCamera.
 		public static Camera main
 		{
@@ -67,7 +67,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float h = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2) * p.z, w = h * Screen.width / Screen.height;
+			float h = Mathf.Tan(FieldOfView * Mathf.Deg2Rad / 2) * p.z, w = h * Screen.width / Screen.height;
 			return new Vector3((p.x / w + 1) / 2 * Screen.width, (p.y / h + 1) / 2 * Screen.height, p.z);
 		}
 	}
