@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject go = Scene.Clone(((GameObject)original));
+			GameObject go = Scene.Clone((GameObject)original);
 			go.transform.position = position;
 			go.transform.rotation = rotation;
 			Scene.Wake(go);
