@@ -55,7 +55,7 @@ namespace UnityEngine
 			{
 				foreach (Collider c in Scene.Live<Collider>())
 				{
-					if (c.isTrigger || c == this || c.transform.IsChildOf(transform)) continue;
+					if (c.isTrigger || c.transform.IsChildOf(transform)) continue;
 					Bounds b = c.bounds;
 					if (to.x < b.min.x || to.x > b.max.x || to.z < b.min.z || to.z > b.max.z) continue;
 					if (b.max.y <= feet + 1e-4f && b.max.y >= to.y - 1f) ground = Math.Max(ground, b.max.y);
