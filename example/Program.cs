@@ -37,7 +37,9 @@ public static class Program
 			Input.SetAxis(w[1], F(w[2]));
 			break;
 		case "mouse":
-			Input.SetMouseButton(0, w[1] == "down", new Vector3(F(w[2]), F(w[3]), 0));
+			Vector3 at = new Vector3(F(w[2]), F(w[3]), 0);
+			if (w[1] == "move") Input.mousePosition = at;
+			else Input.SetMouseButton(0, w[1] == "down", at);
 			break;
 		case "touch":
 			TouchPhase phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[2], true);
