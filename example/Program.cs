@@ -85,6 +85,8 @@ public static class Program
 	{
 		if (!t.gameObject.activeSelf) return;
 		sb.Append(indent + t.name + " " + t.position);
+		Vector3 s = t.localScale;
+		if (s != Vector3.one) sb.Append(" x" + (s.x == s.y && s.y == s.z ? s.x.ToString("0.##") : s.ToString()));
 		Renderer r = t.GetComponent<Renderer>();
 		if (r != null && r.material.mainTexture != null) sb.Append(" [" + r.material.mainTexture.name + (r.enabled ? "" : ", hidden") + "]");
 		sb.Append("\n");
