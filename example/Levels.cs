@@ -64,6 +64,7 @@ public static class Levels
 	{
 		GameObject go = Make(name, parent, x, y, 0);
 		go.AddComponent<Diamond>();
+		go.AddComponent<Animation>();
 		Box(go, Vector3.zero, Vector3.one, true);
 		Show(go, name);
 		return go;
