@@ -79,8 +79,8 @@ public class Ball : MonoBehaviour
 	public void SwitchToBigger()
 	{
 		transform.localScale = new Vector3(1.5f,1.5f,1.5f);
-		// Scale goes back to 1 after ten seconds; calling again starts another timer that is not
-		// cancelled.
+		// Scale goes back to 1 ten seconds after the last call; calling again restarts the timer.
+		StopCoroutine("BackToCommon");
 		StartCoroutine("BackToCommon");
 	}
 	IEnumerator BackToCommon()

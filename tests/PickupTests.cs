@@ -53,12 +53,16 @@ public class PickupTests
 	}
 
 	[Fact]
-	public void BigBallMakesTheBallBiggerForTenSeconds()
+	public void BigBallMakesTheBallBiggerForTenSecondsAfterTheLastOne()
 	{
 		Play.Level(1);
+		GameObject big = Play.Find("BigBall");
+		UnityEngine.Object.Instantiate(big, big.transform.position, big.transform.rotation).name = "BigBall";
 		Play.Send("BigBall", "OnTriggerEnter", "CurBall");
 		Transform ball = Play.Ball.transform;
 		Assert.Equal(1.5f, ball.localScale.x);
+		Play.Frames(250);
+		Play.Send("BigBall", "OnTriggerEnter", "CurBall");
 		Play.Frames(498);
 		Assert.Equal(1.5f, ball.localScale.x);
 		Assert.Null(Play.Find("Segment0").transform.FindChild("BigBall"));
