@@ -162,7 +162,7 @@ public class badman : Common.SingleMono<badman> {
 			
 			transform.position = pos;
 		}
-		WalkAndJump(target - pos,target.y);
+		WalkAndJump((target - pos) / 2f,target.y);
 		
 	}
 	void OnWalk(){

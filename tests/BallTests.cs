@@ -138,6 +138,9 @@ public class BallTests
 		Play.Frames(1);
 		Assert.Equal("hand", ball.transform.parent.name);
 		Assert.False(ball.useGravity);
+		float right = Camera.main.GetComponent<SmoothFollowCShap>().GetDistance().y;
+		Play.Frames(40);
+		Assert.Equal(right, Play.Pos("badman").x, 1);
 	}
 
 	[Fact]
