@@ -99,8 +99,9 @@ public class TouchInputMgr : MonoBehaviour
                     }
                 }
                 break;
-            // Only Ended is handled; a Canceled touch leaves the control active.
+            // A Canceled touch ends the control as Ended does.
             case TouchPhase.Ended:
+            case TouchPhase.Canceled:
                 foreach (DragCtrl ctrl in _DragList)
                 {
                     if (ctrl._bActive && ctrl._FingerID == touch.fingerId)
@@ -136,14 +137,17 @@ public class TouchInputMgr : MonoBehaviour
                     }
                 }
                 break;
-            // OnTap fires on release even if the finger slid off the button.
+            // OnTap fires on release even if the finger slid off the button; a Canceled touch
+            // only releases it.
             case TouchPhase.Ended:
+            case TouchPhase.Canceled:
                 foreach (TapCtrl ctrl in _TapList)
                 {
                     if (ctrl._bActive && ctrl._FingerID == touch.fingerId)
                     {
                         ctrl._bActive = false;
-                        ctrl.OnTap(touch);
+                        if (touch.phase == TouchPhase.Ended)
+                            ctrl.OnTap(touch);
                     }
                 }
                 break;
@@ -191,14 +195,16 @@ public class TouchInputMgr : MonoBehaviour
                 }
                 break;
             case TouchPhase.Ended:
+            case TouchPhase.Canceled:
                 foreach (TapCtrlBase ctrl in _TapCtrlList)
                 {
                     if (ctrl._bActive && ctrl._FingerID == touch.fingerId)
                     {
                         ctrl._bActive = false;
-                        // Reports true only after a real tap, so that release does not reach the
-                        // drag controls.
-                        ctrl.OnTap(touch);
+                        // Reports true on its finger's release, so that release does not reach
+                        // the drag controls; a Canceled touch calls no OnTap.
+                        if (touch.phase == TouchPhase.Ended)
+                            ctrl.OnTap(touch);
                         suc = true;
                     }
                 }

@@ -50,6 +50,16 @@ public class TouchTests
 		Play.Touch(2, TouchPhase.Ended, 800, 400);
 		Assert.True(steer.IsTap());
 		Assert.False(steer.IsTap());
+
+		Play.Touch(3, TouchPhase.Began, 400, 400);
+		Play.Touch(3, TouchPhase.Canceled, 400, 400);
+		Assert.False(steer.IsSteer());
+		Play.Touch(4, TouchPhase.Began, 800, 400);
+		Play.Touch(4, TouchPhase.Canceled, 800, 400);
+		Assert.False(steer.IsTap());
+		Play.Touch(5, TouchPhase.Began, 800, 400);
+		Play.Touch(5, TouchPhase.Ended, 800, 400);
+		Assert.True(steer.IsTap());
 	}
 
 	[Fact]
@@ -73,5 +83,11 @@ public class TouchTests
 		Play.Touch(1, TouchPhase.Ended, 410, 400);
 		Assert.False(steer.IsSteer());
 		Assert.True(SteerSimpleCtrlUI.GetSteer().GetAxis() > 0);
+
+		TapCtrl button = new TapCtrl();
+		Camera.main.GetComponent<TouchInputMgr>().RegisterTapBtn(button);
+		Play.Touch(3, TouchPhase.Began, 900, 700);
+		Play.Touch(3, TouchPhase.Canceled, 900, 700);
+		Assert.False(button._bActive);
 	}
 }
