@@ -69,7 +69,7 @@ public class SegmentMgr : MonoBehaviour {
             foreach (KeyValuePair<string, int> p in _WeightList)
             {
                 // Cumulative fractions; weights 1,1,2 give 0.25, 0.5, 1.0, and the first bound
-                // above the roll wins.
+                // above the roll wins, or the last one for a roll at or past it.
                 fList[iIndex] = p.Value / _TotalWeight + fIndex;
                 fIndex = fList[iIndex];
                 iIndex++;
@@ -78,7 +78,7 @@ public class SegmentMgr : MonoBehaviour {
             int iToFind = -1;
             for (int i = 0; i < fList.Length; i++)
             {
-                if (fList[i] > fDoRandom)
+                if (fList[i] > fDoRandom || i == fList.Length - 1)
                 {
                   iToFind = i;
                     break;
@@ -175,8 +175,10 @@ public class SegmentMgr : MonoBehaviour {
 		
 		
 		// The picked id is removed from the pool so the same template is not used twice at once,
-		// and is added back when its copy is dropped.
-		int id = int.Parse(_RandomNum.DoRandom());
+		// and is added back when its copy is dropped; with every template in use, any but the
+		// first is taken.
+		string pick = _RandomNum.DoRandom();
+		int id = pick == string.Empty ? Random.Range(1, _Segs.Length) : int.Parse(pick);
 		
 		_RandomNum.DelValue(id.ToString());
 		

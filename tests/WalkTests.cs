@@ -66,6 +66,13 @@ public class WalkTests
 		Assert.True(seen.Count > 5);
 		Assert.True(first != null && !first.activeSelf);
 		Assert.All(seen.Where(s => s.name != "Segment0" && !live.Contains(s)), s => Assert.True(s == null));
+
+		// With two pieces to pick from, both are soon on the road and one is taken again.
+		PlayerLoop.Load(1);
+		Play.Find("Segment3").SetActive(false);
+		Play.Find("Segment4").SetActive(false);
+		Play.Frames(400);
+		Assert.True(Play.Player.position.x > 90);
 	}
 
 	[Fact]
