@@ -69,6 +69,7 @@ public class Common
         {
             // Builds cumulative shares in dictionary order; weights 1 and 3 give 0.25 and 1.0.
             float[] weightArray = new float[_WeightList.Count];
+            int[] keyArray = new int[_WeightList.Count];
             _TotalWeight = 0;
             foreach (KeyValuePair<int, int> key in _WeightList)
             {
@@ -79,6 +80,7 @@ public class Common
             foreach (KeyValuePair<int, int> key in _WeightList)
             {
                 weightArray[index] = key.Value / _TotalWeight + f;
+                keyArray[index] = key.Key;
                 f = weightArray[index];
                 index++;
             }
@@ -89,9 +91,8 @@ public class Common
             {
                 if (weightArray[i] > fRamdon)
                 {
-                    fight = i;
-                    // Takes one from the chosen weight, so repeated picks drain it; the picked
-                    // index is used as a dictionary key, which only matches when keys are 0..n-1.
+                    fight = keyArray[i];
+                    // Takes one from the chosen weight, so repeated picks drain it.
                     _WeightList[fight]--;
                     return fight;
                 }

@@ -19,7 +19,7 @@ public class CommonTests
 public class RuleTests
 {
 	[Fact]
-	public void RandomByCountDrainsPickedWeightsAndGivesMinusOneWhenNoneLeft()
+	public void RandomByCountGivesTheKeyDrainsPickedWeightsAndGivesMinusOneWhenNoneLeft()
 	{
 		Common.RandomByCount rc = new Common.RandomByCount();
 		Assert.Equal(-1, rc.DoRandom());
@@ -27,6 +27,10 @@ public class RuleTests
 		rc.AddValue(1, 2);
 		Assert.Equal(1, rc.DoRandom());
 		Assert.Equal(1, rc.DoRandom());
+		Assert.Equal(-1, rc.DoRandom());
+		rc = new Common.RandomByCount();
+		rc.AddValue(5, 1);
+		Assert.Equal(5, rc.DoRandom());
 		Assert.Equal(-1, rc.DoRandom());
 	}
 
