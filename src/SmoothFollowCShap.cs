@@ -60,7 +60,8 @@ public class SmoothFollowCShap : MonoBehaviour
     IEnumerator UpdateDistance()
     {
         yield return new WaitForSeconds(0.5f);
-        _fCurEyeDistance = Vector3.Distance(transform.position, target.position);
+        if (target)
+            _fCurEyeDistance = Vector3.Distance(transform.position, target.position);
     }
     public Vector2 GetDistance()
     {
