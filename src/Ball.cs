@@ -61,17 +61,17 @@ public class Ball : MonoBehaviour
     void UpdateScape()
     {
         // Uses the camera's recorded distance, which trails by half a second.
-        Vector2 dir = Camera.main.GetComponent<SmoothFollowCShap>().GetDistance();
-        if (transform.position.x < dir.x)
+        Vector2 range = Camera.main.GetComponent<SmoothFollowCShap>().GetDistance();
+        if (transform.position.x < range.x)
         {
-            _Event.SendMessage("OnOutScreen", new Vector3(dir.x, 0.5f, 0));
+            _Event.SendMessage("OnOutScreen", new Vector3(range.x, 0.5f, 0));
             rigidbody.useGravity = false;
             rigidbody.isKinematic = true;
         }
         else
-            if (transform.position.x > dir.y)
+            if (transform.position.x > range.y)
             {
-                _Event.SendMessage("OnOutScreen", new Vector3(dir.y, 0.5f, 0));
+                _Event.SendMessage("OnOutScreen", new Vector3(range.y, 0.5f, 0));
                 rigidbody.useGravity = false;
                 rigidbody.isKinematic = true;
             }

@@ -71,30 +71,30 @@ public class Common
             float[] weightArray = new float[_WeightList.Count];
             int[] keyArray = new int[_WeightList.Count];
             _TotalWeight = 0;
-            foreach (KeyValuePair<int, int> key in _WeightList)
+            foreach (KeyValuePair<int, int> p in _WeightList)
             {
-                _TotalWeight += key.Value;
+                _TotalWeight += p.Value;
             }
             float f = 0;
             int index = 0;
-            foreach (KeyValuePair<int, int> key in _WeightList)
+            foreach (KeyValuePair<int, int> p in _WeightList)
             {
-                weightArray[index] = key.Value / _TotalWeight + f;
-                keyArray[index] = key.Key;
+                weightArray[index] = p.Value / _TotalWeight + f;
+                keyArray[index] = p.Key;
                 f = weightArray[index];
                 index++;
             }
-            float fRamdon = UnityEngine.Random.Range(0, 1f);
-            int fight;
+            float fRandom = UnityEngine.Random.Range(0, 1f);
+            int pick;
 
             for (int i = 0; i < weightArray.Length; i++)
             {
-                if (weightArray[i] > fRamdon)
+                if (weightArray[i] > fRandom)
                 {
-                    fight = keyArray[i];
+                    pick = keyArray[i];
                     // Takes one from the chosen weight, so repeated picks drain it.
-                    _WeightList[fight]--;
-                    return fight;
+                    _WeightList[pick]--;
+                    return pick;
                 }
             }
             // Returned when no cumulative share exceeds the roll, for example when the list is

@@ -111,17 +111,17 @@ public class Persion2 : Common.SingleMono<Persion2> {
 	/// </summary>
 	public void SwitchHat(HatType t)
 	{
-		GameObject temp;
+		GameObject hat;
 		Transform p = GetComponentInChildren<boyhead>().gameObject.transform.parent;
 		
 		Destroy(GetComponentInChildren<boyhead>().gameObject);
 		
 		
 		if(t == HatType.BigHat)
-			temp = ((GameObject)Instantiate(_BigHatTemplete,p.position,Quaternion.Euler(0,0,0)));
+			hat = ((GameObject)Instantiate(_BigHatTemplete,p.position,Quaternion.Euler(0,0,0)));
 		else
-			temp = ((GameObject)Instantiate(_CommonHatTemplete,p.position,Quaternion.Euler(0,0,0)));
-		temp.transform.parent = p;
+			hat = ((GameObject)Instantiate(_CommonHatTemplete,p.position,Quaternion.Euler(0,0,0)));
+		hat.transform.parent = p;
 	}
 	public void SwitchSpeed(float _fSpeed)
 	{

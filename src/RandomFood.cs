@@ -19,13 +19,13 @@ public class RandomFood : MonoBehaviour {
 		}
 		
 		
-		GameObject tempFood;		
-		int temp = rc.DoRandom();
-		if(temp >=0 && temp < _RandomObjList.Length)
+		GameObject food;		
+		int index = rc.DoRandom();
+		if(index >=0 && index < _RandomObjList.Length)
 		{
-			tempFood = _RandomObjList[temp];
-			GameObject go = (GameObject)GameObject.Instantiate(tempFood,transform.position,transform.rotation);
-			go.name = tempFood.name;
+			food = _RandomObjList[index];
+			GameObject go = (GameObject)GameObject.Instantiate(food,transform.position,transform.rotation);
+			go.name = food.name;
 			go.transform.parent = transform.parent;
 
 		}

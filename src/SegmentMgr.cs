@@ -38,20 +38,20 @@ public class SegmentMgr : MonoBehaviour {
         {
             int i = 0;
             string objret = string.Empty;
-			int iOPF = 0;
+			int iWeight = 0;
             foreach (KeyValuePair<string, int> p in _WeightList)
             {
                 if (i == iIndex)
                 {
                     objret = p.Key;
-                    iOPF = p.Value;
+                    iWeight = p.Value;
                 }
                 i++;
             }
 			// Dictionary order is the same between DoRandom and FindObj, so the index picks the
 			// same entry.
 			if(objret != string.Empty)
-            	_WeightList[objret] = iOPF - 1;
+            	_WeightList[objret] = iWeight - 1;
             return objret;
 
         }

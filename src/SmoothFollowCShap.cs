@@ -78,7 +78,7 @@ public class SmoothFollowCShap : MonoBehaviour
     
     public bool isInScreenScape(Vector3 pos)
     {
-        Vector2 distance = GetDistance();
-        return pos.x < distance.y && pos.x > distance.x;
+        Vector2 range = GetDistance();
+        return pos.x < range.y && pos.x > range.x;
     }
 }

@@ -183,8 +183,8 @@ public class TouchInputMgr : MonoBehaviour
                     {
                         // Movement over 10 pixels cancels the tap and hands the touch to the drag
                         // controls.
-                        float sqr = Vector3.Distance(ctrl._TapPos, touch.position);
-                        if (sqr > 10)
+                        float dist = Vector3.Distance(ctrl._TapPos, touch.position);
+                        if (dist > 10)
                         {
                             ctrl._bActive = false;
                             // Because Began is already past, drags can start only through this

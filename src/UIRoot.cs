@@ -31,11 +31,11 @@ public class UIRoot : MonoBehaviour
 		float fScaleHOverW = (float) Screen.height / (float) Screen.width;
 		// World width comes from height and aspect, e.g. 1024x768 gives 0.75, so the width is
 		// height / 0.75.
-		float fWOrldWidth = fTan / fScaleHOverW;
+		float fWorldWidth = fTan / fScaleHOverW;
 		
 		Vector3	vPos = transform.position + transform.forward * _fDistToScreen;
 		// Puts the coin at the top-left, inset by _fToLeft and _fToTop in world units.
-		vPos += -camera.transform.right * (fWOrldWidth/2 - _fToLeft);
+		vPos += -camera.transform.right * (fWorldWidth/2 - _fToLeft);
 		vPos += transform.up * (fTan/2 - _fToTop);
 		GameObject uiCoin = (GameObject)Instantiate( _GoldCoin, vPos, transform.rotation  );
 		uiCoin.transform.parent = transform;		
@@ -48,7 +48,7 @@ public class UIRoot : MonoBehaviour
 		
 		
 		Vector3 vPos2 = transform.position + transform.forward * _fDistToScreen;
-		vPos2 += camera.transform.right * (fWOrldWidth/2 - _fToLeft);
+		vPos2 += camera.transform.right * (fWorldWidth/2 - _fToLeft);
 		// The force bar has no vertical offset, so it sits at mid-height on the right side.
 		GameObject uiForceBar = (GameObject)Instantiate( _ForceBar, vPos2, transform.rotation  );
 		

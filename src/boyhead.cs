@@ -91,18 +91,18 @@ public class boyhead : MonoBehaviour {
 		
 		_bAddForce = false;
 		
-		float fVolesityy = collisionInfo.collider.rigidbody.velocity.y;
+		float fVelocityY = collisionInfo.collider.rigidbody.velocity.y;
 		// Upward speed over 12 gets no push; between 0 and 6 the push grows as it slows, e.g. 2
 		// adds 4 / 0.22, about 18.2.
-		if( fVolesityy > 12)
+		if( fVelocityY > 12)
 		{
 			fJump = 0;
 		}
-		else if(fVolesityy >= 0 && fVolesityy < 6)////Move On Ground
+		else if(fVelocityY >= 0 && fVelocityY < 6)////Move On Ground
 		{
 			
-			float DIntance = 6f - fVolesityy;
-			fJump +=  DIntance / 0.22f;
+			float fDistance = 6f - fVelocityY;
+			fJump +=  fDistance / 0.22f;
 			Debug.Log ("boy haed OnCollisionExit " + collisionInfo.collider.rigidbody.velocity.ToString()  + "add force " + fJump.ToString());
 		}
 	
