@@ -11,8 +11,8 @@ public class Persion2 : Common.SingleMono<Persion2> {
 		CommonHat,
 		BigHat,
 	}
-	Vector3 _fVerticalVector;
-	Vector3 _fMoveVector;
+	Vector3 _VerticalVector;
+	Vector3 _MoveVector;
 	float _fGravity = 20f;
 	float _fSpeed = 0.25f;
 	Animator _RunAnim;
@@ -39,13 +39,13 @@ public class Persion2 : Common.SingleMono<Persion2> {
 	{
 		if(IsGrounded())
 		{
-			_fVerticalVector = Vector3.zero;
+			_VerticalVector = Vector3.zero;
 		}
 		else
 		{
 			// Vertical speed is replaced each step, not accumulated, so the fall is constant
 			// rather than accelerating.
-			_fVerticalVector = new Vector3(0,-_fGravity * Time.deltaTime,0);
+			_VerticalVector = new Vector3(0,-_fGravity * Time.deltaTime,0);
 		}
 	}
 	
@@ -77,13 +77,13 @@ public class Persion2 : Common.SingleMono<Persion2> {
 
 		_RunAnim.SetBool("Run",(h != 0));
 		// -Vector3.left is +x, so positive input moves right.
-		_fMoveVector = -Vector3.left * h * _fSpeed;
+		_MoveVector = -Vector3.left * h * _fSpeed;
 	}
 	void FixedUpdate () {
 		
 		ApplyGravity();
 		ApplyMove();
-		_collisionFlags = _CC.Move(_fMoveVector + _fVerticalVector);
+		_collisionFlags = _CC.Move(_MoveVector + _VerticalVector);
 	}
 	void Update()
 	{
@@ -123,14 +123,14 @@ public class Persion2 : Common.SingleMono<Persion2> {
 			hat = ((GameObject)Instantiate(_CommonHatTemplete,p.position,Quaternion.Euler(0,0,0)));
 		hat.transform.parent = p;
 	}
-	public void SwitchSpeed(float _fSpeed)
+	public void SwitchSpeed(float fSpeed)
 	{
 		// Zero or negative restores the default speed 0.25, which the pickups rely on to end a
 		// speed boost.
-		if(_fSpeed <= 0)
-			this._fSpeed = 0.25f;
+		if(fSpeed <= 0)
+			_fSpeed = 0.25f;
 		else
-			this._fSpeed = _fSpeed;
+			_fSpeed = fSpeed;
 	}
 	public void Jump(float fHeight)
 	{
