@@ -48,7 +48,7 @@ public class Background : MonoBehaviour
         // 删除后面背景地面
         if (_backgroundList.Count > 3)
         {
-            GameObject obj = _backgroundList[0].gameObject;
+            GameObject obj = _backgroundList[0];
             _backgroundList.RemoveAt(0);
             Destroy(obj);
         }

@@ -33,7 +33,7 @@ public class Ball : MonoBehaviour
 			// With upward speed 20, time is 2 and the result is 20*2 - 5*4 = 20; at speed 10 or
 			// less it is at most 5.
 			float time = gameObject.rigidbody.velocity.y/10;
-            float vspeed = gameObject.rigidbody.velocity.y * time + -5f * time * time ;
+            float vspeed = gameObject.rigidbody.velocity.y * time - 5f * time * time ;
 			// Stops on a weak bounce or from the fourth ground contact on.
 			if(vspeed < 5 || _iHitGroundCount >= 3)
 			{

@@ -98,7 +98,7 @@ public class Persion2 : Common.SingleMono<Persion2> {
 	}
 	bool IsGrounded()
 	{
-		return (((_collisionFlags) & CollisionFlags.Below) != 0);
+		return (_collisionFlags & CollisionFlags.Below) != 0;
 	}
 	
 	
@@ -118,9 +118,9 @@ public class Persion2 : Common.SingleMono<Persion2> {
 		
 		
 		if(t == HatType.BigHat)
-			hat = ((GameObject)Instantiate(_BigHatTemplete,p.position,Quaternion.Euler(0,0,0)));
+			hat = (GameObject)Instantiate(_BigHatTemplete,p.position,Quaternion.Euler(0,0,0));
 		else
-			hat = ((GameObject)Instantiate(_CommonHatTemplete,p.position,Quaternion.Euler(0,0,0)));
+			hat = (GameObject)Instantiate(_CommonHatTemplete,p.position,Quaternion.Euler(0,0,0));
 		hat.transform.parent = p;
 	}
 	public void SwitchSpeed(float fSpeed)

@@ -11,12 +11,10 @@ public class Segment : MonoBehaviour {
 	float _fOffsetCenter;
 	void Awake()
 	{
-		Bounds curBounds = Common.GetAllBounds(gameObject);
-		
-		_CurBounds = curBounds;
+		_CurBounds = Common.GetAllBounds(gameObject);
 		
 		// Offset between pivot and bounds centre, so MoveTo can place the centre at a given x.
-		_fOffsetCenter = transform.position.x - curBounds.center.x;		
+		_fOffsetCenter = transform.position.x - _CurBounds.center.x;		
 	}
 	
 	public Bounds GetBounds()
@@ -35,9 +33,7 @@ public class Segment : MonoBehaviour {
 	public void MoveTo(float fPosX)
 	{
 		transform.position = new Vector3(fPosX  + _fOffsetCenter,transform.position.y,transform.position.z);
-		Bounds curBounds = Common.GetAllBounds(gameObject);
-		
-		_CurBounds = curBounds;
+		_CurBounds = Common.GetAllBounds(gameObject);
 		
 	}
 	public bool isFar(Segment s)

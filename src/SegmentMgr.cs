@@ -136,8 +136,7 @@ public class SegmentMgr : MonoBehaviour {
 	Segment GetFarrest()
 	{
 		
-		Segment o = _CurSegList[_CurSegList.Count - 1];
-		return o;
+		return _CurSegList[_CurSegList.Count - 1];
 	}
 	
 	public void CheckRoad(Vector3 pos)

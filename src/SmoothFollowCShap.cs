@@ -66,10 +66,9 @@ public class SmoothFollowCShap : MonoBehaviour
     public Vector2 GetDistance()
     {
         float right, left;
-        float distance = _fCurEyeDistance;
         // Half the visible width at that depth for a 60 degree field of view; at distance 10 on
         // 16:9 it is about 10.26.
-        float halfWidth = Mathf.Tan(0.5f * Mathf.Deg2Rad * 60.0f) * distance * Screen.width / Screen.height;
+        float halfWidth = Mathf.Tan(0.5f * Mathf.Deg2Rad * 60.0f) * _fCurEyeDistance * Screen.width / Screen.height;
         right = Camera.main.transform.position.x + halfWidth;
         left = Camera.main.transform.position.x - halfWidth;
 

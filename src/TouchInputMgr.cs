@@ -239,8 +239,7 @@ public class TouchInputMgr : MonoBehaviour
     public static Vector2 TouchPosToScreenPoint(Vector2 pos)
     {
         // Turns a bottom-left touch position into a top-left GUI position.
-        Vector2 p = new Vector2(pos.x, Screen.height - pos.y);
-        return p;
+        return new Vector2(pos.x, Screen.height - pos.y);
     }
 
 }

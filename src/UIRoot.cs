@@ -28,7 +28,7 @@ public class UIRoot : MonoBehaviour
 		const float fFov = 30.0f*Mathf.Deg2Rad;	
 		float fTan = Mathf.Tan( fFov ) * _fDistToScreen * 2; 
 		
-		float fScaleHOverW = (float) Screen.height / (float) Screen.width;
+		float fScaleHOverW = (float) Screen.height / Screen.width;
 		// World width comes from height and aspect, e.g. 1024x768 gives 0.75, so the width is
 		// height / 0.75.
 		float fWorldWidth = fTan / fScaleHOverW;
@@ -169,7 +169,7 @@ public class UIRoot : MonoBehaviour
 	IEnumerator AutoHideForcebar()
 	{
 		// WaitForSeconds runs on scaled time, so the bar stays visible while the game is paused.
-		yield return (new WaitForSeconds( 2.0f ) );
+		yield return new WaitForSeconds( 2.0f );
 		_ForceBarObj.Show( false );
 	}
 }

@@ -15,13 +15,13 @@ public class boyHat : MonoBehaviour {
 	
 	}
 	
-	void OnCollisionEnter(UnityEngine.Collision collision) 
+	void OnCollisionEnter(Collision collision) 
 	{
 		transform.parent.gameObject.SendMessage("OnCollisionEnter",collision,SendMessageOptions.DontRequireReceiver);
 	}
 	
 	
-	void OnCollisionExit(UnityEngine.Collision collisionInfo) 
+	void OnCollisionExit(Collision collisionInfo) 
 	{
 		transform.parent.gameObject.SendMessage("OnCollisionExit",collisionInfo,SendMessageOptions.DontRequireReceiver);
 	}

@@ -75,7 +75,7 @@ public class boyhead : MonoBehaviour {
 		_AddFace = 0;
 	}
 	
-	void OnCollisionExit(UnityEngine.Collision collisionInfo) {
+	void OnCollisionExit(Collision collisionInfo) {
 		
 		float fJump = _JumpForce;
 		
