@@ -204,11 +204,9 @@ public class SegmentMgr : MonoBehaviour {
 		
 		Bounds b = f.GetBounds();
 		
-		Vector3 rv = b.center;
-		
 		// Puts the new piece's left edge against the right edge of the last one; centre 10 and
 		// extents 5 and 4 put the new centre at 19.
-		t.MoveTo(rv.x + b.extents.x + t.GetBounds().extents.x);
+		t.MoveTo(b.center.x + b.extents.x + t.GetBounds().extents.x);
 			
 		_CurSegList.Add(t);
 		
